@@ -231,7 +231,6 @@ namespace BosonCE_Desktop
             s_meter_id = s_meter_id.PadRight(20);
             sb.Append(s_meter_id);
 
-            s_trouble_code = "";
             s_trouble_code = s_trouble_code.PadRight(2);
             sb.Append(s_trouble_code);
 

@@ -109,7 +109,9 @@ namespace BosonCE_Desktop.Tests
         public void Export_WritesFilteredRouteWithReadingsAndZerosElsewhere()
         {
             BosonCommonProcessedData pd = new BosonCommonProcessedData();
-            pd.Processed_Meter_List.Add(Reading("A1", "1", "", 4321));
+            cls_Processed_Meter a1 = Reading("A1", "1", "", 4321);
+            a1.s_Trouble_Code01 = "TC";
+            pd.Processed_Meter_List.Add(a1);
             pd.Processed_Meter_List.Add(Reading("A2", "9", "", 5555));
             pd.Processed_Meter_List.Add(Reading("A3", "1", "", 77));
 
@@ -120,6 +122,7 @@ namespace BosonCE_Desktop.Tests
             Assert.Equal("120926000004321RDR A1    080706A1 ", lines[0].Substring(82, 34));
             Assert.Equal("000000000000000          000000A2 ", lines[1].Substring(82, 34));
             Assert.Equal("120926000000077RDR A3    080706A3 ", lines[2].Substring(82, 34));
+            Assert.Equal(new[] { "TC", "  ", "  " }, lines.Select(l => l.Substring(133, 2)));
         }
 
         [Fact]
