@@ -68,6 +68,10 @@ namespace BosonCE_Desktop
             List<string> originalFileContents = new List<string>();
             cls_WorkFile workFile = new cls_WorkFile();
             workFile = workFile.DeSerializeObjectFromFile(ref e_FileError, s_WorkFileFN);
+            if (e_FileError != BosonCommonInterface.e_FileInfoError.eNone)
+            {
+                return e_FileError;
+            }
 
             BuildTextListFromWorkFile(ref originalFileContents, workFile, pd);
 

@@ -126,6 +126,18 @@ namespace BosonCE_Desktop.Tests
         }
 
         [Fact]
+        public void Export_OfMissingWorkFileFailsAndWritesNoOutputFile()
+        {
+            BosonStandard_CreateOutputFile job = new BosonStandard_CreateOutputFile();
+            job.SetWorkFileFN(WorkFN);
+            job.SetOutputFN(OutputFN);
+            job.SetRouteFilter(new[] { "R1" });
+
+            Assert.Equal(E.eFileNotFound, job.CreateOutputFile(new BosonCommonProcessedData()));
+            Assert.False(File.Exists(OutputFN));
+        }
+
+        [Fact]
         public void Export_RightJustifiesAndWritesTypeDReadingsOfFiveDigitsWithPoint()
         {
             BosonCommonProcessedData pd = new BosonCommonProcessedData();
