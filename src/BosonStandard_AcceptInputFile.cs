@@ -80,6 +80,7 @@ namespace BosonCE_Desktop
             if (e_FileError != BosonCommonInterface.e_FileInfoError.eNone)
             {
                 Console.WriteLine("error on GetFileContents");
+                return e_FileError;
             }
 
             workFile = new cls_WorkFile();

@@ -95,13 +95,21 @@ namespace BosonCE_Desktop.Tests
         }
 
         [Fact]
-        public void Import_OfMissingInputFileFailsAndWritesNoWorkFile()
+        public void Import_OfMissingOrUnreadableInputFileFailsAndWritesNoWorkFile()
         {
             BosonStandard_AcceptInputFile job = new BosonStandard_AcceptInputFile();
             job.SetInputFN(Path.Combine(s_Dir, "missing.txt"));
             job.SetWorkFileFN(WorkFN);
 
             Assert.NotEqual(E.eNone, job.CreateOrAppendWorkFile());
+            Assert.False(File.Exists(WorkFN));
+
+            string s_LockedFN = Path.Combine(s_Dir, "locked.txt");
+            using (new FileStream(s_LockedFN, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                job.SetInputFN(s_LockedFN);
+                Assert.Equal(E.eReadError, job.CreateOrAppendWorkFile());
+            }
             Assert.False(File.Exists(WorkFN));
         }
 
