@@ -137,9 +137,9 @@ namespace BosonCE_Desktop
             String s_meter_id = "";
             String s_delivery_point_suffix = "";
             String s_reading_date = "";
-            String s_reading_time = "";
+            String s_reading = "";
             String s_reader_id = "";
-            String s_prev_reading = "";
+            String s_reading_time = "";
             String s_trouble_code2 = "";
             String s_trouble_code = "";
 
@@ -160,25 +160,25 @@ namespace BosonCE_Desktop
 
                 if (pm.s_Meter_Type != "D")
                 {
-                    s_reading_time = string.Format("{0:000000000}", pm.i_Reading);
+                    s_reading = string.Format("{0:000000000}", pm.i_Reading);
                 }
                 else
                 {
-                    s_reading_time = string.Format("{0}", pm.i_Reading);
+                    s_reading = string.Format("{0}", pm.i_Reading);
 
-                    if (s_reading_time.Length < 5)
+                    if (s_reading.Length < 5)
                     {
-                        s_reading_time = s_reading_time.PadLeft(9, '0');
+                        s_reading = s_reading.PadLeft(9, '0');
                     }
                     else
                     {
-                        s_reading_time = s_reading_time.Substring(0, 2) + "." + s_reading_time.Substring(2, 3);
-                        s_reading_time = s_reading_time.PadLeft(9, '0');
+                        s_reading = s_reading.Substring(0, 2) + "." + s_reading.Substring(2, 3);
+                        s_reading = s_reading.PadLeft(9, '0');
                     }
                 }
 
                 s_reader_id = pm.s_ReaderID;
-                s_prev_reading = string.Format("{0:00}{1:00}{2:00}", pm.d_ReadingDateTime.Hour, pm.d_ReadingDateTime.Minute, pm.d_ReadingDateTime.Second);
+                s_reading_time = string.Format("{0:00}{1:00}{2:00}", pm.d_ReadingDateTime.Hour, pm.d_ReadingDateTime.Minute, pm.d_ReadingDateTime.Second);
                 s_meter_id = pm.s_MeterID;
                 s_trouble_code = pm.s_Trouble_Code01;
                 s_trouble_code2 = "";    
@@ -187,9 +187,9 @@ namespace BosonCE_Desktop
             if (!addressInLookup)
             {
                 s_reading_date = string.Format("{0:00}{1:00}{2:00}", 0, 0, 0);
-                s_reading_time = string.Format("{0:000000000}", 0);
+                s_reading = string.Format("{0:000000000}", 0);
                 s_reader_id = "";
-                s_prev_reading = string.Format("{0:00}{1:00}{2:00}", 0, 0, 0);
+                s_reading_time = string.Format("{0:00}{1:00}{2:00}", 0, 0, 0);
                 s_meter_id = m.s_MeterID;
 
                 s_trouble_code = "";
@@ -224,12 +224,12 @@ namespace BosonCE_Desktop
 
             sb.Append(s_reading_date);
 
-            sb.Append(s_reading_time);
+            sb.Append(s_reading);
             
             s_reader_id = s_reader_id.PadRight(10);
             sb.Append(s_reader_id);
 
-            sb.Append(s_prev_reading);
+            sb.Append(s_reading_time);
 
             s_meter_id = m.s_MeterID;
             s_meter_id = s_meter_id.PadRight(20);
