@@ -65,7 +65,7 @@ namespace BosonCE_Desktop
             myBosInt.SetOutputFN(s_OutputFN);
             myBosInt.SetWorkFileFN(s_WorkFileFN);
 
-            List<string> originalFileContents = new List<string>();
+            List<string> outputFileContents = new List<string>();
             cls_WorkFile workFile = new cls_WorkFile();
             workFile = workFile.DeSerializeObjectFromFile(ref e_FileError, s_WorkFileFN);
             if (e_FileError != BosonCommonInterface.e_FileInfoError.eNone)
@@ -73,9 +73,9 @@ namespace BosonCE_Desktop
                 return e_FileError;
             }
 
-            BuildTextListFromWorkFile(ref originalFileContents, workFile, pd);
+            BuildTextListFromWorkFile(ref outputFileContents, workFile, pd);
 
-            e_FileError = myBosInt.PutFileContents(originalFileContents);
+            e_FileError = myBosInt.PutFileContents(outputFileContents);
             if (e_FileError != BosonCommonInterface.e_FileInfoError.eNone)
             {
                 Console.WriteLine("error on PutFileContents");
@@ -146,10 +146,10 @@ namespace BosonCE_Desktop
             //  Begin processing logic.........
 
             cls_Processed_Meter pm = null;
-            bool addressInLookup = pd.LookupReading(ref pm,m.s_AccountID, m.s_Service_No);
+            bool readingInLookup = pd.LookupReading(ref pm,m.s_AccountID, m.s_Service_No);
             return_status = true;
 
-            if (addressInLookup)
+            if (readingInLookup)
             {
                 string s_Read_Status = pm.s_Read_Status;
 
@@ -184,7 +184,7 @@ namespace BosonCE_Desktop
                 s_trouble_code2 = "";    
             }
 
-            if (!addressInLookup)
+            if (!readingInLookup)
             {
                 s_reading_date = string.Format("{0:00}{1:00}{2:00}", 0, 0, 0);
                 s_reading = string.Format("{0:000000000}", 0);
