@@ -151,8 +151,6 @@ namespace BosonCE_Desktop
 
             if (readingInLookup)
             {
-                string s_Read_Status = pm.s_Read_Status;
-
                 string s_year = "";
 
                 s_year = pm.d_ReadingDateTime.Year.ToString();

@@ -10,7 +10,6 @@ namespace BosonCE_Desktop
 
         public string s_AccountID = "";
         public string s_Service_No = "";
-        public string s_Read_Status = "";
         public DateTime d_ReadingDateTime;
         public string s_Meter_Type = "";
         public int i_Reading = 0;
